@@ -1,0 +1,342 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using Microsoft.VisualBasic.CompilerServices;
+using VBLibrary;
+
+namespace EvviFen;
+
+
+/// <summary>
+///  OBJETIVO...: Selecao de Empresa - Controle de Desbloqueios      
+///  PROGRAMA...: CREmp.ctl
+/// </summary>
+[ProgId("CRSelEmp77.CREMP")]
+[VB6Object("CRSelEmp77.CREMP", TranslateProperties = "Size=Size6")]
+[ToolboxItem(true)]
+[DesignerGenerated()]
+public partial class CREMP : VB6UserControl
+{
+
+    private short mDBClasse;
+    private string mSisUsrID;
+    private short mSisUsrNivel;
+    private string mCodEmpresa;
+    private string mRazaoSocial;
+    private crEnumTipoEmpresa mTipoEmpresa;
+    private int mNroLicenca;
+    private short mNroEstacoes;
+
+    private System.ComponentModel.IContainer components;
+
+    private VB6ComboBox _cbEmpresa;
+
+
+    #region FixedLifetime
+
+    [DebuggerNonUserCode()]
+    public CREMP()
+    {
+
+        this.SizeChanged += CREMP_SizeChanged;
+
+        #region "Adicionado para permitir inicializacao de controles dentro da UserControl"
+
+        mSisUsrID = "";
+        mCodEmpresa = "";
+        mRazaoSocial = "";
+
+        this.InitializeComponents();
+
+        #endregion
+
+    }
+
+    [DebuggerNonUserCode()]
+    protected override void InitializeComponents()
+    {
+        this.ObjectIsInitializing = true;
+        this.InitializeComponent();
+        this.ObjectIsInitializing = false;
+    }
+
+    [DebuggerNonUserCode()]
+    protected override void Dispose(bool disposing)
+    {
+        try
+        {
+            if (disposing && components is not null)
+            {
+                components.Dispose();
+            }
+        }
+        finally
+        {
+            base.Dispose(disposing);
+        }
+    }
+
+    #endregion
+
+    #region Componentes inseridos pelo Designer
+
+    [DebuggerStepThrough()]
+    private void InitializeComponent()
+    {
+        cbEmpresa = new VB6ComboBox();
+        ((System.ComponentModel.ISupportInitialize)this).BeginInit();
+        SuspendLayout();
+        // 
+        // cbEmpresa
+        // 
+        cbEmpresa.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+        cbEmpresa.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        cbEmpresa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+        cbEmpresa.Location = new System.Drawing.Point(0, 0);
+        cbEmpresa.Name = "cbEmpresa";
+        cbEmpresa.Style = VBLibrary.VBRUN.ComboBoxConstants.vbComboDropdownList;
+        cbEmpresa.Size = new System.Drawing.Size(354, 21);
+        cbEmpresa.TabIndex = 0;
+        // 
+        // CREMP
+        // 
+        AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+        AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+        Controls.Add(cbEmpresa);
+        Name = "CREMP";
+        Size = new System.Drawing.Size(358, 23);
+        ((System.ComponentModel.ISupportInitialize)this).EndInit();
+        ResumeLayout(false);
+    }
+
+    private VB6ComboBox cbEmpresa
+    {
+        get
+        {
+            return _cbEmpresa;
+        }
+        set
+        {
+            if (_cbEmpresa is not null)
+            {
+                _cbEmpresa.Click -= cbEmpresa_Click;
+            }
+            _cbEmpresa = value;
+            if (_cbEmpresa is not null)
+            {
+                _cbEmpresa.Click += cbEmpresa_Click;
+            }
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public string CR_UserID
+    {
+        set
+        {
+            this.mSisUsrID = value;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public short CR_UserNivel
+    {
+        set
+        {
+            this.mSisUsrNivel = value;
+        }
+    }
+
+    public string CR_CodEmpresa
+    {
+        get
+        {
+            return this.mCodEmpresa;
+        }
+        set
+        {
+            this.mCodEmpresa = value;
+        }
+    }
+
+    public bool CR_Habilitado
+    {
+        get
+        {
+            return this.cbEmpresa.Enabled;
+        }
+        set
+        {
+            this.cbEmpresa.Enabled = value;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public string CR_RazaoSocial
+    {
+        get
+        {
+            return this.mRazaoSocial;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public crEnumTipoEmpresa CR_TipoEmpresa
+    {
+        get
+        {
+            return this.mTipoEmpresa;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public int CR_NroLicenca
+    {
+        get
+        {
+            return this.mNroLicenca;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public short CR_NroEstacoes
+    {
+        get
+        {
+            return this.mNroEstacoes;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public ADODB.Connection CR_DBConexao
+    {
+        get
+        {
+            return CREmpLib.goConexao;
+        }
+        set
+        {
+            CREmpLib.goConexao = value;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public float CR_Comprimento
+    {
+        set
+        {
+            this.WidthTwips = value;
+        }
+    }
+
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public short CR_DBClasse
+    {
+        set
+        {
+            this.mDBClasse = value;
+        }
+    }
+
+    #endregion
+
+    public delegate void ErroEventHandler(int CodErro, string Descricao, string OndeOcorreu, short Tipo);
+
+    public class ErroEventDispatcher : VBLibrary.Events.VB6EventDispatcherBase
+    {
+
+        public delegate void ArrayEventHandler(ref short index_, int CodErro, string Descricao, string OndeOcorreu, short Tipo);
+
+        public override void Dispatch(Delegate handler_, short index_, params object[] args_)
+        {
+            int CodErrolocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(args_[0]);
+            string descricaolocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(args_[1]);
+            string OndeOcorrelocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(args_[2]);
+            short TipoLocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(args_[3]);
+
+            // Scalar event, raise it
+
+            if (index_ < 0)
+            {
+                ((CREMP.ErroEventHandler)handler_)(CodErrolocal, descricaolocal, OndeOcorrelocal, TipoLocal);
+            }
+            // Array event, get the "Index" parameter and raise the event
+            else
+            {
+                ((CREMP.ErroEventDispatcher.ArrayEventHandler)handler_)(ref index_, CodErrolocal, descricaolocal, OndeOcorrelocal, TipoLocal);
+            }
+        }
+
+        public void EventHandler(int CodErro, string Descricao, string OndeOcorreu, short Tipo)
+        {
+            object[] args = { CodErro, Descricao, OndeOcorreu, Tipo };
+            Interceptor.DispatchEvent(args);
+        }
+
+        public static void Raise(VBLibrary.IVB6Component sender, string eventName, int CodErro, string Descricao, string OndeOcorreu, short Tipo)
+        {
+            object[] args = { CodErro, Descricao, OndeOcorreu, Tipo };
+            VBLibrary.VB6Utils.DispatchEvent(sender, eventName, args);
+        }
+    }
+
+    /// <summary>
+    ///  Evento Erro
+    /// </summary>
+    public event ErroEventHandler Erro
+    {
+        add
+        {
+            ErroEvent += value;
+        }
+        remove
+        {
+            ErroEvent -= value;
+        }
+    }
+    private ErroEventHandler ErroEvent;
+
+    public event VBLibrary.Events.VB6BooleanEventHandler Resposta
+    {
+        add
+        {
+            RespostaEvent += value;
+        }
+        remove
+        {
+            RespostaEvent -= value;
+        }
+    }
+    private VBLibrary.Events.VB6BooleanEventHandler RespostaEvent;
+
+    protected override void UserControl_Initialize_VB6()
+    {
+
+        System.Windows.Forms.Application.EnableVisualStyles();
+        VisualBasic6_Support.EnsureVB6LibraryInitialization();
+
+        // Inserido para resolver o erro que trava a aplicação do cliente
+        CREmpLib.gfInicializado = false;
+
+        CREmpLib.oErr = new CRErro80.CRGerenciadorDeErros();
+    }
+
+    private float TwipsToScale(float value)
+    {
+        {
+            if (this.DesignMode)
+            {
+                return value / 15f;
+            }
+
+            return value;
+        }
+    }
+
+    private void ClearDisposableFields()
+    {
+        UserControl_Terminate_VB6(); // Process OBJECT_TERMINATE_EVENT
+    }
+
+}

@@ -1,0 +1,11 @@
+using VBLibrary;
+
+namespace EvviFen;
+
+
+[VB6Object("CRSelEmp77.crEnumTipoEmpresa")]
+public enum crEnumTipoEmpresa
+{
+    cr0EmpresaTipoCNPJ,
+    cr1EmpresaTipoCEI
+}
