@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using VBLibrary;
 
@@ -309,6 +310,95 @@ public partial class CREMP : VB6UserControl
         }
     }
     private VBLibrary.Events.VB6BooleanEventHandler RespostaEvent;
+
+    /// <summary>
+    ///  Lista as empresas conforme o modo e escolhe a de CR_CodEmpresa, ou a primeira
+    /// </summary>
+    public void CR_Inicializa(crEnumModoCargaDeEmpresa pModo)
+    {
+        string sCodAnterior = null;
+        int iIndice = 0;
+
+        if (!CREmpLib.gfInicializado)
+        {
+            CREmpLib.oSql = new CRSql80.CRSql();
+            CREmpLib.gfInicializado = true;
+        }
+
+        CREmpLib.oEmp.SisUsrID = mSisUsrID;
+        CREmpLib.oEmp.SisUsrGrupo = mSisUsrNivel;
+        CREmpLib.oEmp.TipoBanco = mDBClasse;
+        CREmpLib.oEmp.MontaSet((short)pModo);
+
+        cbEmpresa.Items.Clear();
+        while (CREmpLib.oEmp.Retorno == 0)
+        {
+            // Uma empresa de mais de um perfil do usuário vem repetida, em seguida (ORDER BY)
+            if (CREmpLib.oEmp.CodEmpresa != sCodAnterior)
+            {
+                sCodAnterior = CREmpLib.oEmp.CodEmpresa;
+                if (Strings.Trim(sCodAnterior) == Strings.Trim(mCodEmpresa))
+                {
+                    iIndice = cbEmpresa.Items.Count;
+                }
+                cbEmpresa.Items.Add(sCodAnterior + " - " + CREmpLib.oEmp.RazaoSocial);
+            }
+            CREmpLib.oEmp.MoveProximo();
+        }
+
+        if (CREmpLib.oEmp.Retorno == 2)
+        {
+            sDisparaErro();
+            return;
+        }
+
+        if (cbEmpresa.Items.Count > 0)
+        {
+            cbEmpresa.SelectedIndex = iIndice;
+        }
+    }
+
+    private void cbEmpresa_Click(object eventSender, EventArgs eventArgs)
+    {
+        CREmpLib.oEmp.CodEmpresa = Strings.Left(cbEmpresa.Text, Strings.InStr(cbEmpresa.Text, " - ") - 1);
+        CREmpLib.oEmp.BuscaEmpresa();
+
+        switch (CREmpLib.oEmp.Retorno)
+        {
+            case 0:
+                this.mCodEmpresa = CREmpLib.oEmp.CodEmpresa;
+                this.mRazaoSocial = CREmpLib.oEmp.RazaoSocial;
+                this.mTipoEmpresa = (crEnumTipoEmpresa)(int)Conversion.Val(CREmpLib.oEmp.TipoEmpresa);
+                this.mNroLicenca = CREmpLib.oEmp.NroLicenca;
+                this.mNroEstacoes = CREmpLib.oEmp.NroEstacoes;
+                RespostaEvent?.Invoke(true);
+                break;
+            case 1:
+                RespostaEvent?.Invoke(false);
+                break;
+            default:
+                sDisparaErro();
+                RespostaEvent?.Invoke(false);
+                break;
+        }
+    }
+
+    private void CREMP_SizeChanged(object eventSender, EventArgs eventArgs)
+    {
+        if (CREmpLib.gfNoResize)
+        {
+            return;
+        }
+        CREmpLib.gfNoResize = true;
+        cbEmpresa.Width = this.ClientSize.Width;
+        this.Height = cbEmpresa.Height;
+        CREmpLib.gfNoResize = false;
+    }
+
+    private void sDisparaErro()
+    {
+        ErroEventDispatcher.Raise(this, "Erro", CREmpLib.oEmp.CodErro, CREmpLib.oEmp.MsgErro, CREmpLib.oEmp.OndeOcorreu, (short)CREmpLib.oEmp.TipoErro);
+    }
 
     protected override void UserControl_Initialize_VB6()
     {

@@ -187,8 +187,8 @@ namespace EvviFen {
                 {
                     // This filter is used only when pModo is 0 and a group is set. It limits the
                     // list to companies linked to a profile that the user in SisUsrID belongs to.
-                    // A user with several such profiles that share a company could see that
-                    // company more than once.
+                    // A company shared by several of the user's profiles comes back once for each;
+                    // CREMP.CR_Inicializa lists it once.
                     mvarSQL = mvarSQL + " FROM EMPRESA E,SIS_PERFIL_EMPRESA PE";
                     mvarSQL = mvarSQL + " WHERE E.empCodEmpresa=PE.CodEmpresa";
                     mvarSQL = mvarSQL + " AND PE.CodPerfil IN ";
@@ -302,6 +302,36 @@ namespace EvviFen {
             }
 
         }
+        /// <summary>
+        /// Moves to the next row of the last MontaSet and copies it, with Retorno 1 after the last
+        /// row.
+        /// </summary>
+        public void MoveProximo()
+        {
+            //Na ocorrência de algum erro segue em frente
+            try
+            {
+                LimpaRegErro();
+                mvarDset.MoveNext();
+                if (mvarDset.EOF)
+                {
+                    mvarRetorno = 1;
+                    return;
+                }
+                sMoveDados();
+            }
+            catch (System.Exception e)
+            {
+                ProjectData.SetProjectError(e);
+                mvarMsgErro = Information.Err().Description;
+                mvarCodErro = Information.Err().Number;
+                mvarOndeOcorreu = ObjectID + "(" + "MoveProximo" + ")";
+                mvarTipoErro = 0;
+                mvarRetorno = 2;
+                ProjectData.ClearProjectError();
+            }
+
+        }
         //********************************************************************
         //PRIVATE METHODS
         //********************************************************************
@@ -404,6 +434,11 @@ namespace EvviFen {
 
         private void Class_Initialize_VB6()
         {
+        }
+
+        private void Class_Terminate_VB6()
+        {
+            mvarDset = null;
         }
 
 
