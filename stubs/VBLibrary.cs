@@ -34,7 +34,6 @@ namespace VBLibrary
         // VB6 sizes in twips, 15 to the pixel.
         public float WidthTwips
         {
-            get => Width * 15f;
             set => Width = (int)(value / 15f);
         }
 
@@ -51,24 +50,17 @@ namespace VBLibrary
 
     public class VB6ComboBox : ComboBox
     {
-        private VBRUN.ComboBoxConstants style;
-
         // A VB6 ComboBox raises Click when its chosen item changes, not on a mouse click.
         public new event EventHandler Click;
 
         public VBRUN.ComboBoxConstants Style
         {
-            get => style;
-            set
+            set => DropDownStyle = value switch
             {
-                style = value;
-                DropDownStyle = value switch
-                {
-                    VBRUN.ComboBoxConstants.vbComboSimple => ComboBoxStyle.Simple,
-                    VBRUN.ComboBoxConstants.vbComboDropdownList => ComboBoxStyle.DropDownList,
-                    _ => ComboBoxStyle.DropDown,
-                };
-            }
+                VBRUN.ComboBoxConstants.vbComboSimple => ComboBoxStyle.Simple,
+                VBRUN.ComboBoxConstants.vbComboDropdownList => ComboBoxStyle.DropDownList,
+                _ => ComboBoxStyle.DropDown,
+            };
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)
