@@ -179,8 +179,12 @@ namespace EvviFen {
                 // Clears the previous error first, so the error properties only describe this
                 // call.
                 LimpaRegErro();
-                // Drops any earlier recordset. If translation fails, no stale rows are left
-                // behind.
+                // Closes and drops any earlier recordset, so its cursor does not stay open on the
+                // shared connection. If translation fails, no stale rows are left behind.
+                if (mvarDset != null)
+                {
+                    mvarDset.Close();
+                }
                 mvarDset = null;
                 //Se o modo for A(Automático) o cliente é montado apenas baseado nos dados conforme o usuário
                 if (pModo == 0 && mvarSisUsrGrupo != 0)
@@ -266,6 +270,10 @@ namespace EvviFen {
             {
                 mvarSQL = "SELECT * ";
                 LimpaRegErro();
+                if (mvarDset != null)
+                {
+                    mvarDset.Close();
+                }
                 mvarDset = null;
                 mvarSQL = mvarSQL + " FROM EMPRESA";
                 mvarSQL = mvarSQL + " WHERE empCodEmpresa=?";
@@ -438,6 +446,10 @@ namespace EvviFen {
 
         private void Class_Terminate_VB6()
         {
+            if (mvarDset != null)
+            {
+                mvarDset.Close();
+            }
             mvarDset = null;
         }
 

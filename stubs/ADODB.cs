@@ -56,6 +56,9 @@ namespace ADODB
 
         // DataTable looks names up without regard to case, and keeps NULL as DBNull.
         public Fields Fields => new Fields(rows.Rows[position]);
+
+        // Lets go of the rows: a closed Recordset is at EOF and has no Fields.
+        public void Close() => rows.Clear();
     }
 
     public class Fields
