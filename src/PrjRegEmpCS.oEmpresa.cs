@@ -181,10 +181,7 @@ namespace EvviFen {
                 LimpaRegErro();
                 // Closes and drops any earlier recordset, so its cursor does not stay open on the
                 // shared connection. If translation fails, no stale rows are left behind.
-                if (mvarDset != null)
-                {
-                    mvarDset.Close();
-                }
+                mvarDset?.Close();
                 mvarDset = null;
                 //Se o modo for A(Automático) o cliente é montado apenas baseado nos dados conforme o usuário
                 if (pModo == 0 && mvarSisUsrGrupo != 0)
@@ -270,10 +267,7 @@ namespace EvviFen {
             {
                 mvarSQL = "SELECT * ";
                 LimpaRegErro();
-                if (mvarDset != null)
-                {
-                    mvarDset.Close();
-                }
+                mvarDset?.Close();
                 mvarDset = null;
                 mvarSQL = mvarSQL + " FROM EMPRESA";
                 mvarSQL = mvarSQL + " WHERE empCodEmpresa=?";
@@ -446,10 +440,7 @@ namespace EvviFen {
 
         private void Class_Terminate_VB6()
         {
-            if (mvarDset != null)
-            {
-                mvarDset.Close();
-            }
+            mvarDset?.Close();
             mvarDset = null;
         }
 
