@@ -328,7 +328,7 @@ public partial class CREMP : VB6UserControl
         CREmpLib.oEmp.SisUsrID = mSisUsrID;
         CREmpLib.oEmp.SisUsrGrupo = mSisUsrNivel;
         CREmpLib.oEmp.TipoBanco = mDBClasse;
-        CREmpLib.oEmp.MontaSet((short)pModo);
+        CREmpLib.oEmp.MontaSet(pModo);
 
         cbEmpresa.Items.Clear();
         while (CREmpLib.oEmp.Retorno == 0)

@@ -165,7 +165,7 @@ namespace EvviFen {
         //********************************************************************
         //PUBLIC METHODS
         //********************************************************************
-        public void MontaSet(short pModo)
+        public void MontaSet(crEnumModoCargaDeEmpresa pModo)
         {
             // Variável que indica a string te pesquisa de usuário 
             string mvarSQL;
@@ -184,10 +184,11 @@ namespace EvviFen {
                 mvarDset?.Close();
                 mvarDset = null;
                 //Se o modo for A(Automático) o cliente é montado apenas baseado nos dados conforme o usuário
-                if (pModo == 0 && mvarSisUsrGrupo != 0)
+                if (pModo == crEnumModoCargaDeEmpresa.cr0CarregaEmpDoUsuario && mvarSisUsrGrupo != 0)
                 {
-                    // This filter is used only when pModo is 0 and a group is set. It limits the
-                    // list to companies linked to a profile that the user in SisUsrID belongs to.
+                    // This filter is used only when pModo is cr0CarregaEmpDoUsuario and a group is
+                    // set. It limits the list to companies linked to a profile that the user in
+                    // SisUsrID belongs to.
                     // A company shared by several of the user's profiles comes back once for each;
                     // CREMP.CR_Inicializa lists it once.
                     mvarSQL = mvarSQL + " FROM EMPRESA E,SIS_PERFIL_EMPRESA PE";
@@ -212,7 +213,7 @@ namespace EvviFen {
                     // This must test the same condition as the query branch above. Otherwise the
                     // single "?" placeholder would be sent without a value, or a value would be
                     // sent to a query that has no placeholder.
-                    if (pModo == 0 && mvarSisUsrGrupo != 0)
+                    if (pModo == crEnumModoCargaDeEmpresa.cr0CarregaEmpDoUsuario && mvarSisUsrGrupo != 0)
                     {
                         mvarDset = ExecutaComParametro(oSQLClasse.CR_SQLGerado, mvarSisUsrID);
                     }
