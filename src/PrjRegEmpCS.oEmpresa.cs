@@ -206,9 +206,7 @@ namespace EvviFen {
                 // properties, is the lowest code.
                 mvarSQL = mvarSQL + " ORDER BY E.EmpCodEmpresa";
                 CRSql80.CRSql oSQLClasse = CREmpLib.oSql;
-                bool stat;
-                stat = oSQLClasse.CR_Traduz(mvarSQL, false);
-                if (stat)
+                if (oSQLClasse.CR_Traduz(mvarSQL, false))
                 {
                     // This must test the same condition as the query branch above. Otherwise the
                     // single "?" placeholder would be sent without a value, or a value would be
@@ -273,9 +271,7 @@ namespace EvviFen {
                 mvarSQL = mvarSQL + " FROM EMPRESA";
                 mvarSQL = mvarSQL + " WHERE empCodEmpresa=?";
                 CRSql80.CRSql oSQLClasse = CREmpLib.oSql;
-                bool stat;
-                stat = oSQLClasse.CR_Traduz(mvarSQL, false);
-                if (stat)
+                if (oSQLClasse.CR_Traduz(mvarSQL, false))
                 {
                     mvarDset = ExecutaComParametro(oSQLClasse.CR_SQLGerado, mempCodEmpresa);
                 }
