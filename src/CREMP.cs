@@ -251,21 +251,21 @@ public partial class CREMP : VB6UserControl
 
         public override void Dispatch(Delegate handler_, short index_, params object[] args_)
         {
-            int CodErrolocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(args_[0]);
-            string descricaolocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(args_[1]);
-            string OndeOcorrelocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(args_[2]);
+            int CodErroLocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(args_[0]);
+            string DescricaoLocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(args_[1]);
+            string OndeOcorreuLocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(args_[2]);
             short TipoLocal = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(args_[3]);
 
             // Scalar event, raise it
 
             if (index_ < 0)
             {
-                ((CREMP.ErroEventHandler)handler_)(CodErrolocal, descricaolocal, OndeOcorrelocal, TipoLocal);
+                ((CREMP.ErroEventHandler)handler_)(CodErroLocal, DescricaoLocal, OndeOcorreuLocal, TipoLocal);
             }
             // Array event, get the "Index" parameter and raise the event
             else
             {
-                ((CREMP.ErroEventDispatcher.ArrayEventHandler)handler_)(ref index_, CodErrolocal, descricaolocal, OndeOcorrelocal, TipoLocal);
+                ((CREMP.ErroEventDispatcher.ArrayEventHandler)handler_)(ref index_, CodErroLocal, DescricaoLocal, OndeOcorreuLocal, TipoLocal);
             }
         }
 
