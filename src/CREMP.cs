@@ -368,7 +368,7 @@ public partial class CREMP : VB6UserControl
             case 0:
                 this.mCodEmpresa = CREmpLib.oEmp.CodEmpresa;
                 this.mRazaoSocial = CREmpLib.oEmp.RazaoSocial;
-                this.mTipoEmpresa = (crEnumTipoEmpresa)(int)Conversion.Val(CREmpLib.oEmp.TipoEmpresa);
+                this.mTipoEmpresa = (crEnumTipoEmpresa)Conversion.Val(CREmpLib.oEmp.TipoEmpresa);
                 this.mNroLicenca = CREmpLib.oEmp.NroLicenca;
                 this.mNroEstacoes = CREmpLib.oEmp.NroEstacoes;
                 RespostaEvent?.Invoke(true);
