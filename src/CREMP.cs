@@ -414,14 +414,12 @@ public partial class CREMP : VB6UserControl
 
     private float TwipsToScale(float value)
     {
+        if (this.DesignMode)
         {
-            if (this.DesignMode)
-            {
-                return value / 15f;
-            }
-
-            return value;
+            return value / 15f;
         }
+
+        return value;
     }
 
     private void ClearDisposableFields()
